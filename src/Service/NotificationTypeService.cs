@@ -1,0 +1,246 @@
+using Furion;
+using Furion.DynamicApiController;
+using Furion.FriendlyException;
+using Mapster;
+using Microsoft.AspNetCore.Mvc;
+using SqlSugar;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using RenneVik.DataAccess.SqlSugar;
+using RenneVik.Enums;
+using RenneVik.PushMessage.DataEntity;
+using RenneVik.PushMessage.Request;
+using RenneVik.PushMessage.Response;
+using RenneVik.Request;
+using RenneVik.CAP;
+
+namespace RenneVik.PushMessage.Service
+{
+    /// <summary>
+    /// 通知类型服务类
+    /// </summary>
+    [Description("通知类型服务类")]
+    [DisplayName("通知类型服务类")]
+    [ApiExplorerSettings(IgnoreApi = true)]
+    [ApiDescriptionSettings("PushMessage", Module = "pushMsg")]
+    public class NotificationTypeService : BaseService, INotificationTypeService,IDynamicApiController
+    {
+        /// <summary>
+        /// 服务注入提供者
+        /// </summary>
+        private readonly IServiceProvider _provider;
+        /// <summary>
+        /// 仓储对象
+        /// </summary>
+        private readonly ISqlSugarRepository<NotificationType> _repository;
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="provider">服务注入服务</param>
+        public NotificationTypeService(IServiceProvider provider, ISqlSugarRepository<NotificationType> repository) : base(provider)
+        {
+            _provider = provider;
+            _repository = repository;
+        }
+
+        /// <summary>
+        /// 获取通知类型分页列表
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        [DisplayName("获取通知类型分页列表")]
+        [ApiDescriptionSettings(Name = "page")]
+        [HttpPost]
+        public virtual async Task<IPagedList<NotificationTypeItemResponse>> PageAsync(PageNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            // Sorting comes from the request through OrderBuilder before paging, so the page
+            // boundaries depend on that order.
+            var entities = await _repository.AsQueryable().OrderBuilder(request).ToPagedListAsync<NotificationType, NotificationTypeItemResponse>(request, cancellationToken);
+            return entities;
+        }
+
+        /// <summary>
+        /// 获取通知类型列表
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        [DisplayName("获取通知类型列表")]
+        [ApiDescriptionSettings(Name = "list")]
+        [HttpPost]
+        public virtual async Task<IEnumerable<NotificationTypeItemResponse>> GetListAsync(ListNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            // The request is not used and no order is applied, so all notification types come back
+            // in whatever order the database returns them.
+            var entities = await _repository.AsQueryable()
+                .Select<NotificationTypeItemResponse>()
+                .ToListAsync(cancellationToken);
+            return entities;
+        }
+
+        /// <summary>
+        /// 获取单条通知类型对象实例
+        /// </summary>
+        /// <param name="request">指定获取通知类型主键参数</param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        [HttpGet]
+        [DisplayName("获取单条通知类型对象实例")]
+        [ApiDescriptionSettings(Name = "Get")]
+        public virtual Task<NotificationTypeResponse> GetAsync([FromQuery] KeyNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            // A missing request fails with D5000; an unknown Id does not throw, the result is
+            // simply empty.
+            if (request == null) throw Oops.Oh(ErrorCode.D5000);
+            return _repository.AsQueryable().Where(x => x.Id == request.Id)
+                .Select<NotificationTypeResponse>().FirstAsync(cancellationToken);
+        }
+
+        /// <summary>
+        /// 设置通知类型
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        [DisplayName("设置通知类型")]
+        [ApiDescriptionSettings(Name = "Set")]
+        [HttpPost]
+        public virtual async Task<bool> SetAsync(SetNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            // A null request is rejected before the update-or-insert decision is made.
+            if (request == null) throw Oops.Oh(ErrorCode.D5000);
+            var success = false;
+            //是否为修改
+            var isExist = request.Id > 0;
+            if (isExist) isExist = await _repository.IsAnyAsync(u => u.Id == request.Id, cancellationToken);
+            if (isExist)
+                success = await UpdateAsync(request, cancellationToken);
+            else
+                success = (await AddAsync(request, cancellationToken)).Item1;
+            return success;
+        }
+
+        /// <summary>
+        ///  同步通知类型
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken"></param>
+        /// <returns></returns>
+        [NonAction]
+        [DisplayName("同步通知类型")]
+        public virtual async Task<bool> SyncAsync(SyncRequest<SetNotificationTypeRequest> request, CancellationToken cancellationToken = default)
+        {
+            // The result starts as a failure, so a change with no data, or a delete without a
+            // positive BusinessId, ends as a failure and nothing is published.
+            SyncResult result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+            //是否为删除操作
+            if (request.IsDeleted && request.BusinessId > 0)
+                result = await DeleteAsync(new KeyNotificationTypeRequest { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+            else if (request.Data.HasVal())
+            {
+                // A positive BusinessId replaces the payload Id, so the local key takes precedence
+                // over the sender's key.
+                if (request.BusinessId > 0)
+                    request.Data.Id = request.BusinessId;
+                var isExist = request.Data.Id > 0;
+                if (isExist) isExist = await _repository.IsAnyAsync(u => u.Id == request.Data.Id, cancellationToken);
+                if (isExist)
+                {
+                    // BusinessId is aligned with the matched Id so the reported result names the
+                    // local row.
+                    request.BusinessId = request.Data.Id;
+                    result = await UpdateAsync(request.Data, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+                }
+                else
+                {
+                    // BusinessId picks up the new Id only when the insert succeeded; otherwise the
+                    // earlier value is reported in the failure.
+                    var (flag, id) = await AddAsync(request.Data, cancellationToken);
+                    if (flag) request.BusinessId = id;
+                    result = flag ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+                }
+            }
+            // Reporting happens only for a success with a non-blank ResultEventId; true is
+            // returned only after that publish.
+            if (result != null && result.SyncStatus == SyncStatus.成功 && !string.IsNullOrWhiteSpace(request.ResultEventId))
+            {
+                await MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
+                return true;
+            }
+            return false;
+
+        }
+
+        /// <summary>
+        /// 删除通知类型
+        /// </summary>
+        /// <param name="request"></param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        [DisplayName("删除通知类型")]
+        [ApiDescriptionSettings(Name = "Delete")]
+        [HttpDelete]
+        public virtual async Task<bool> DeleteAsync([FromQuery] KeyNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            if (request == null) throw Oops.Oh(ErrorCode.D5000);
+            // A missing Id raises D5005 instead of returning false, which also makes a sync delete
+            // of an absent row throw.
+            if (!await _repository.IsAnyAsync(u => u.Id == request.Id, cancellationToken))
+                throw Oops.Oh(ErrorCode.D5005);
+            return await _repository.DeleteAsync(u => u.Id == request.Id, cancellationToken);
+        }
+
+        /// <summary>
+        /// 添加
+        /// </summary>
+        /// <param name="request">添加通知类型对象参数</param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        private async Task<(bool, long)> AddAsync(SetNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            if (request == null) throw Oops.Oh(ErrorCode.D5000);
+            // Mapster creates a new entity from the request, so only mapped fields reach the
+            // insert.
+            var entity = request.Adapt<NotificationType>();
+            var result = false;
+            if (entity.HasVal())
+            {
+                if (await _repository.InsertAsync(entity, cancellationToken))
+                {
+                    // Success requires both a true insert result and a positive Id on the entity
+                    // afterwards.
+                    result = entity.Id > 0;
+                }
+            }
+            // Example: a successful insert giving Id 7 returns (true, 7); any failure returns
+            // (false, 0).
+            return (result, result ? entity.Id : 0);
+        }
+
+        /// <summary>
+        /// 修改
+        /// </summary>
+        /// <param name="request">修改通知类型对象参数</param>
+        /// <param name="cancellationToken">异步取消令牌</param>
+        /// <returns></returns>
+        private async Task<bool> UpdateAsync(SetNotificationTypeRequest request, CancellationToken cancellationToken = default)
+        {
+            if (request == null) throw Oops.Oh(ErrorCode.D5000);
+            var entity = request.Adapt<NotificationType>();
+            var result = false;
+            if (entity.HasVal())
+            {
+                // IgnoreColumns(true) skips null properties, so fields left null in the request
+                // keep their stored values; success means at least one row was changed.
+                result = await _repository.AsUpdateable(entity).IgnoreColumns(true).ExecuteCommandAsync(cancellationToken) > 0;
+            }
+            return result;
+        }
+    }
+}
