@@ -167,7 +167,7 @@ public class VmsService : BaseService, IVmsService
 
         // Only successful results are published, and only when a reply event was named; failures
         // return false without any reply.
-        if (syncResult is SyncResultRequest
+        if (syncResult is SyncResult
             {
                 SyncStatus: SyncStatus.Success
             } && !string.IsNullOrWhiteSpace(request.ResultEventId))

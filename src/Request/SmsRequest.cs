@@ -1,0 +1,92 @@
+namespace RenneVik.PushMessage.Request;
+
+/// <summary>
+/// 短信主键请求类
+/// </summary>
+public class KeySmsRequest
+{
+    /// <summary>短信 Id</summary>
+    public long Id { get; set; }
+}
+
+/// <summary>
+/// 短信添加或更新请求类
+/// </summary>
+public class SetSmsRequest
+{
+    /// <summary>短信 Id</summary>
+    public long Id { get; set; }
+
+    /// <summary>企业 Id</summary>
+    public long OwnerId { get; set; }
+
+    /// <summary>项目 Id</summary>
+    public long ProjectId { get; set; }
+
+    /// <summary>签名</summary>
+    public string? SignName { get; set; }
+
+    /// <summary>短信模板 Id</summary>
+    public long TemplateId { get; set; }
+
+    /// <summary>短信外部模板 Id</summary>
+    public string? TemplateOutId { get; set; }
+
+    /// <summary>参数值</summary>
+    public string? Parameters { get; set; }
+
+    /// <summary>单价</summary>
+    public decimal Price { get; set; }
+
+    /// <summary>预付总价</summary>
+    public decimal BookPrice { get; set; }
+
+    /// <summary>成功总价</summary>
+    public decimal SuccessPrice { get; set; }
+
+    /// <summary>失败总价</summary>
+    public decimal FailedPrice { get; set; }
+
+    /// <summary>发送短信的总条数</summary>
+    public int TotalCount { get; set; }
+
+    /// <summary>发送成功的短信条数</summary>
+    public int Success { get; set; }
+
+    /// <summary>发送失败的短信条数</summary>
+    public int Failed { get; set; }
+
+    /// <summary>发送回执ID</summary>
+    public string? BizId { get; set; }
+
+    /// <summary>请求状态码</summary>
+    public string? Code { get; set; }
+
+    /// <summary>状态码的描述</summary>
+    public string? Message { get; set; }
+
+    /// <summary>请求ID</summary>
+    public string? RequestId { get; set; }
+
+    /// <summary>备注描述</summary>
+    public string? Notes { get; set; }
+
+    /// <summary>创建人</summary>
+    public long CreateBy { get; set; }
+
+    /// <summary>发送日期</summary>
+    public DateTime SendDate { get; set; } = DateTime.Now.Date;
+
+    /// <summary>创建时间</summary>
+    public DateTime CreateTime { get; set; } = DateTime.Now;
+}
+
+/// <summary>
+/// 短信分页请求类
+/// </summary>
+public class PageSmsRequest : BasePageRequest;
+
+/// <summary>
+/// 短信列表请求类
+/// </summary>
+public class ListSmsRequest;

@@ -1,0 +1,36 @@
+namespace RenneVik.PushMessage.Response;
+
+/// <summary>
+/// AmsReceivers返回类
+/// </summary>
+public class AmsReceiversResponse
+{
+    /// <summary>Id</summary>
+    public long Id { get; set; }
+
+    /// <summary>消息Id</summary>
+    public long AmsId { get; set; }
+
+    /// <summary>接收人客户端唯一标识</summary>
+    public string ClientId { get; set; }
+
+    /// <summary>接收人人员 Id</summary>
+    public long PersonnelId { get; set; }
+
+    /// <summary>接收人人员姓名</summary>
+    public string Name { get; set; }
+
+    /// <summary>接收人人员手机号</summary>
+    public string PhoneNum { get; set; }
+
+    /// <summary>消息标题</summary>
+    public string Title { get; set; }
+
+    /// <summary>消息内容</summary>
+    public string Body { get; set; }
+}
+
+/// <summary>
+/// AmsReceivers列表项返回类
+/// </summary>
+public class AmsReceiversItemResponse : AmsReceiversResponse;

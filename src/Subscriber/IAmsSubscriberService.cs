@@ -1,0 +1,6 @@
+namespace RenneVik.PushMessage.Subscriber;
+
+/// <summary>
+/// Ams订阅服务接口
+/// </summary>
+public interface IAmsSubscriberService : ICapSubscribe;

@@ -1,0 +1,6 @@
+namespace RenneVik.PushMessage.Subscriber;
+
+/// <summary>
+/// 账户资产订阅服务接口
+/// </summary>
+public interface IAssetsSubscriberService : ICapSubscribe;

@@ -1,0 +1,6 @@
+namespace RenneVik.PushMessage.Subscriber;
+
+/// <summary>
+/// 消息服务订阅服务接口
+/// </summary>
+public interface IMessageSubscriberService : ICapSubscribe;

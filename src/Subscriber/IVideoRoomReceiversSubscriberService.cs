@@ -1,0 +1,6 @@
+namespace RenneVik.PushMessage.Subscriber;
+
+/// <summary>
+/// VideoRoomReceivers订阅服务接口
+/// </summary>
+public interface IVideoRoomReceiversSubscriberService : ICapSubscribe;
