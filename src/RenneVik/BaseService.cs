@@ -1,5 +1,6 @@
 using System.Security.Claims;
-using Furion;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace RenneVik.Service;
 
@@ -11,7 +12,7 @@ public abstract class BaseService(IServiceProvider provider) : IDynamicApiContro
     /// <summary>
     /// 当前登录用户（令牌的 UserId 声明；未登录时为 0）
     /// </summary>
-    protected CurrentUser User => new(long.TryParse(App.HttpContext?.User.FindFirstValue("UserId"), out var userId) ? userId : 0);
+    protected CurrentUser User => new(long.TryParse(provider.GetService<IHttpContextAccessor>()?.HttpContext?.User.FindFirstValue("UserId"), out var userId) ? userId : 0);
 }
 
 /// <summary>

@@ -59,7 +59,7 @@ public class RecordServiceTests(ServiceFixture service)
             Assert.True(JsonNode.DeepEquals(firstRecord[kept], Field(updated, kept)), kept);
 
         var client = service.CreateClient();
-        Assert.True(ServiceFixture.ReadAsync(await client.DeleteAsync($"{api}/Delete?Id={id}")).Result.GetBoolean());
+        Assert.True((await ServiceFixture.ReadAsync(await client.DeleteAsync($"{api}/Delete?Id={id}"))).GetBoolean());
         Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync($"{api}/Get?Id={id}")).StatusCode);
         Assert.Equal(missingCode, await ServiceFixture.ErrorCodeAsync(await client.DeleteAsync($"{api}/Delete?Id={id}")));
     }
