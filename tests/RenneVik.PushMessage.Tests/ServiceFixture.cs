@@ -38,11 +38,14 @@ public class ServiceFixture : WebApplicationFactory<Program>
         command.ExecuteNonQuery();
     }
 
-    public static object Scalar(string sql)
+    /// <summary>The first value of a query; <paramref name="parameter"/> is bound to @p.</summary>
+    public static object Scalar(string sql, object parameter = null)
     {
         using var connection = new NpgsqlConnection(ConnectionString);
         connection.Open();
         using var command = new NpgsqlCommand(sql, connection);
+        if (parameter is not null)
+            command.Parameters.AddWithValue("p", parameter);
         return command.ExecuteScalar();
     }
 
