@@ -44,7 +44,7 @@ public class MessageServiceTests(ServiceFixture service)
         var tokens = emptyList ? Array.Empty<string>() : null;
         var response = await service.CreateClient().PostAsJsonAsync($"{Api}/Send", new { Platform = "ios", Title = "T", DeviceTokens = tokens });
 
-        var error = await ErrorAsync(response, HttpStatusCode.InternalServerError);
+        var error = await ServiceFixture.ErrorAsync(response, HttpStatusCode.InternalServerError);
         Assert.Equal("ArgumentNullException", error.GetProperty("code").GetString());
         Assert.Contains("DeviceTokens", error.GetProperty("message").GetString());
     }
@@ -154,12 +154,5 @@ public class MessageServiceTests(ServiceFixture service)
             Claims = new Dictionary<string, object> { ["UserId"] = userId.ToString() },
             SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(key), SecurityAlgorithms.HmacSha256)
         });
-    }
-
-    private static async Task<JsonElement> ErrorAsync(HttpResponseMessage response, HttpStatusCode status)
-    {
-        var text = await response.Content.ReadAsStringAsync();
-        Assert.True(response.StatusCode == status, $"{(int)response.StatusCode}: {text}");
-        return JsonDocument.Parse(text).RootElement;
     }
 }

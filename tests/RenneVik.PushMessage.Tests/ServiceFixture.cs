@@ -66,11 +66,15 @@ public class ServiceFixture : WebApplicationFactory<Program>
     }
 
     /// <summary>The error code of a call that must fail with 400.</summary>
-    public static async Task<string> ErrorCodeAsync(HttpResponseMessage response)
+    public static async Task<string> ErrorCodeAsync(HttpResponseMessage response) =>
+        (await ErrorAsync(response, System.Net.HttpStatusCode.BadRequest)).GetProperty("code").GetString();
+
+    /// <summary>The JSON error answer of a call that must fail with this status.</summary>
+    public static async Task<JsonElement> ErrorAsync(HttpResponseMessage response, System.Net.HttpStatusCode status)
     {
         var text = await response.Content.ReadAsStringAsync();
-        Assert.True(response.StatusCode == System.Net.HttpStatusCode.BadRequest, $"{(int)response.StatusCode}: {text}");
-        return JsonDocument.Parse(text).RootElement.GetProperty("code").GetString();
+        Assert.True(response.StatusCode == status, $"{(int)response.StatusCode}: {text}");
+        return JsonDocument.Parse(text).RootElement;
     }
 
     private class CaptureProvider(ConcurrentQueue<string> logs) : ILoggerProvider
