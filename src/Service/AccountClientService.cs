@@ -163,7 +163,7 @@ public class AccountClientService : BaseService, IDynamicApiController, IAccount
 
     if (request.IsDeleted && request.BusinessId > 0)
       result = await DeleteAsync(new KeyAccountClientRequest() { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-    else if (request.Data.HasVal())
+    else if (!request.IsDeleted && request.Data.HasVal())
     {
       // A positive BusinessId is the local key this record was stored under earlier, so it
       // replaces whatever Id came in the payload before the existence check.
@@ -205,16 +205,15 @@ public class AccountClientService : BaseService, IDynamicApiController, IAccount
       }
     }
 
-    // The result is published only on success and only when the sender supplied a ResultEventId;
-    // failures and deletes of a zero BusinessId return false without publishing anything. A
-    // missing row on delete throws from DeleteAsync instead of returning a failed result.
-    if (null != result && result.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+    // The result, success or failure, is published when the sender supplied a ResultEventId;
+    // the method returns whether the sync succeeded. A missing row on delete throws from
+    // DeleteAsync instead of returning a failed result.
+    if (null != result && !string.IsNullOrWhiteSpace(request.ResultEventId))
     {
       await MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
-      return true;
     }
 
-    return false;
+    return result?.SyncStatus == SyncStatus.Success;
   }
 
   #endregion

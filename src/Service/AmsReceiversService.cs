@@ -151,11 +151,11 @@ public class AmsReceiversService : BaseService, IDynamicApiController, IAmsRecei
   {
     var result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 
-    // A delete is applied only when a local key is known; a delete with BusinessId 0 falls through
-    // and returns false.
+    // A delete is applied only when a local key is known; a delete with BusinessId 0 changes nothing
+    // and fails.
     if (request.IsDeleted && request.BusinessId > 0)
       result = await DeleteAsync(new KeyAmsReceiversRequest() { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-    else if (request.Data.HasVal())
+    else if (!request.IsDeleted && request.Data.HasVal())
     {
       // A positive BusinessId is the key assigned locally on an earlier sync and takes precedence
       // over the Id carried in the payload.
@@ -182,15 +182,14 @@ public class AmsReceiversService : BaseService, IDynamicApiController, IAmsRecei
       }
     }
 
-    // The outcome is published only on success with a non-blank ResultEventId; in every other case
-    // the method returns false and nothing is published.
-    if (null != result && result.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+    // The result, success or failure, is published when the sender supplied a ResultEventId;
+    // the method returns whether the sync succeeded.
+    if (null != result && !string.IsNullOrWhiteSpace(request.ResultEventId))
     {
       await MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
-      return true;
     }
 
-    return false;
+    return result?.SyncStatus == SyncStatus.Success;
   }
 
   #endregion

@@ -105,10 +105,10 @@ public class AmsService : BaseService, IAmsService
     public virtual async Task<bool> SyncAsync(SyncRequest<SetAmsRequest> request, CancellationToken cancellationToken = default)
     {
         // Starts as a failure so that a request which is neither a delete nor carries data
-        // publishes nothing and returns false.
+        // ends as a failure.
         var postResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        // A delete needs a positive BusinessId; a delete flag with BusinessId 0 falls through to
-        // the data branch instead. DeleteAsync throws if the row no longer exists, so a repeated
+        // A delete needs a positive BusinessId; a delete flag with BusinessId 0 changes nothing
+        // and fails. DeleteAsync throws if the row no longer exists, so a repeated
         // delete surfaces as an exception, not a failed result.
         if (request.IsDeleted && request.BusinessId > 0)
         { 
@@ -116,7 +116,7 @@ public class AmsService : BaseService, IAmsService
                 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId)
                 : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         }
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             // BusinessId, when positive, overrides whatever Id the incoming data carries, so a
             // record already linked to a local row is always matched on that row.
@@ -152,15 +152,14 @@ public class AmsService : BaseService, IAmsService
             }
         }
 
-        // Returns true only when the sync succeeded and a result event id was supplied; a
-        // successful sync without an event id still returns false.
-        if (postResult is not null && postResult.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (postResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId, postResult, cancellationToken);
-            return true;
         }
         
-        return false;
+        return postResult?.SyncStatus == SyncStatus.Success;
     }
     
     /// <summary>

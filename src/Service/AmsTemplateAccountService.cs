@@ -105,11 +105,11 @@ public class AmsTemplateAccountService : BaseService, IAmsTemplateAccountService
     [NonAction]
     public virtual async Task<bool> SyncAsync(SyncRequest<SetAmsTemplateAccountRequest> request, CancellationToken cancellationToken = default)
     {
-        // Preset to failure so that a request with no delete flag and no data ends here, publishes
-        // no event and returns false.
+        // Preset to failure so that a request with no delete flag and no data ends here as a
+        // failure.
         var postResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        // Deletion requires a positive BusinessId; with BusinessId 0 a delete flag is ignored and
-        // the data branch is tried. DeleteAsync throws D1002 when the row is already gone, so a
+        // Deletion requires a positive BusinessId; with BusinessId 0 a delete flag changes nothing
+        // and fails. DeleteAsync throws D1002 when the row is already gone, so a
         // repeated delete raises rather than reporting a failed result.
         if (request.IsDeleted && request.BusinessId > 0)
         { 
@@ -117,7 +117,7 @@ public class AmsTemplateAccountService : BaseService, IAmsTemplateAccountService
                 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId)
                 : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         }
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             // A positive BusinessId replaces the Id inside the data, so the local row already
             // linked to this record is the one updated.
@@ -153,15 +153,14 @@ public class AmsTemplateAccountService : BaseService, IAmsTemplateAccountService
             }
         }
 
-        // True is returned only after a successful sync whose result has been published; success
-        // without a ResultEventId still yields false.
-        if (postResult is not null && postResult.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (postResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId, postResult, cancellationToken);
-            return true;
         }
         
-        return false;
+        return postResult?.SyncStatus == SyncStatus.Success;
     }
     
     /// <summary>

@@ -166,15 +166,15 @@ public class AmsTemplatesService : BaseService, IAmsTemplatesService
 		// Starts as a failure so any path that handles nothing, such as no data and no delete,
 		// reports failure.
 		SyncResult syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-		// A delete needs a positive BusinessId; a delete flag with BusinessId zero falls through
-		// to the data branch.
+		// A delete needs a positive BusinessId; a delete flag with BusinessId zero changes
+		// nothing and fails.
 		if (request.IsDeleted && request.BusinessId > 0)
 		{
 			// DeleteAsync throws D2000 when the row is gone, so a repeated delete sync raises
 			// instead of returning a failed result.
 			syncResult = await this.DeleteAsync(new KeyAmsTemplatesRequest { Id = request.BusinessId }, cancellationToken)  ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 		}
-		else if (request.Data.HasVal())
+		else if (!request.IsDeleted && request.Data.HasVal())
 		{
 			if (request.BusinessId > 0)
 			{
@@ -206,14 +206,13 @@ public class AmsTemplatesService : BaseService, IAmsTemplatesService
 				syncResult = result ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 			}
 		}
-		// A result is published only on success and only when the requester gave an event id to
-		// answer on; otherwise false is returned even if the write worked.
-		if (syncResult?.SyncStatus == Enums.SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+		// The result, success or failure, is published when the sender supplied a ResultEventId;
+		// the method returns whether the sync succeeded.
+		if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
 		{
 			await MessageCenter.PublishSyncResultAsync(request.ResultEventId,syncResult,cancellationToken);
-			return true;
 		}
-		return false;
+		return syncResult?.SyncStatus == Enums.SyncStatus.Success;
 	}
 
 	#endregion

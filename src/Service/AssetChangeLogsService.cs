@@ -162,18 +162,17 @@ public class AssetChangeLogsService : BaseService, IAssetChangeLogsService
 	[DisplayName("同步账户资产变更日志")]
 	public virtual async Task<bool> SyncAsync(SyncRequest<SetAssetChangeLogsRequest> request, CancellationToken cancellationToken = default)
 	{
-		// Starts as a failure so any path that handles nothing reports failure and publishes
-		// nothing.
+		// Starts as a failure so any path that handles nothing reports failure.
 		SyncResult syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-		// A delete needs a positive BusinessId; otherwise the request is treated as an upsert of
-		// Data.
+		// A delete needs a positive BusinessId; otherwise a delete changes nothing and
+		// fails.
 		if (request.IsDeleted && request.BusinessId > 0)
 		{
 			// DeleteAsync throws D2000 when the row is gone, so a repeated delete sync raises
 			// rather than returning a failed result.
 			syncResult = await this.DeleteAsync(new KeyAssetChangeLogsRequest { Id = request.BusinessId }, cancellationToken)  ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 		}
-		else if (request.Data.HasVal())
+		else if (!request.IsDeleted && request.Data.HasVal())
 		{
 			if (request.BusinessId > 0)
 			{
@@ -203,14 +202,13 @@ public class AssetChangeLogsService : BaseService, IAssetChangeLogsService
 				syncResult = result ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 			}
 		}
-		// Publishing needs both success and a non-blank ResultEventId; the return value reports
-		// publication, not the write alone.
-		if (syncResult?.SyncStatus == Enums.SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+		// The result, success or failure, is published when the sender supplied a ResultEventId;
+		// the method returns whether the sync succeeded.
+		if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
 		{
 			await MessageCenter.PublishSyncResultAsync(request.ResultEventId,syncResult,cancellationToken);
-			return true;
 		}
-		return false;
+		return syncResult?.SyncStatus == Enums.SyncStatus.Success;
 	}
 
 	#endregion

@@ -141,7 +141,7 @@ public class AssetsService : BaseService, IAssetsService
         {
             syncResult = await DeleteAsync(new KeyAssetsRequest { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         }
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             if (request.BusinessId > 0)
             {
@@ -186,12 +186,11 @@ public class AssetsService : BaseService, IAssetsService
             }
         }
 
-        if (syncResult is not null && syncResult.SyncStatus == Enums.SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId))
+        if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await CAP.MessageCenter.PublishSyncResultAsync(request.ResultEventId, syncResult, cancellationToken);
-            return true;
         }
-        return false;
+        return syncResult?.SyncStatus == Enums.SyncStatus.Success;
     }
 
     /// <summary>

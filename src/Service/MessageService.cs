@@ -38,7 +38,7 @@ public class MessageService : BaseService, IMessageService
     /// </summary>
     /// <param name="request"></param>
     /// <param name="cancellationToken"></param>
-    [AllowAnonymous]
+    [Authorize]
     [DisplayName("发送推送消息")]
     [ApiExplorerSettings(IgnoreApi = true)]
     [ApiDescriptionSettings(Name = "SendByUser")]
@@ -89,7 +89,7 @@ public class MessageService : BaseService, IMessageService
     /// <param name="request"></param>
     /// <param name="cancellationToken"></param>
     /// <returns></returns>
-    [AllowAnonymous]
+    [Authorize]
     [DisplayName("发送推送消息")]
     [ApiDescriptionSettings(Name = "Send")]
     [HttpPost]

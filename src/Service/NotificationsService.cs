@@ -139,12 +139,12 @@ namespace RenneVik.PushMessage.Service
         public virtual async Task<bool> SyncAsync(SyncRequest<SetNotificationsRequest> request, CancellationToken cancellationToken = default)
         {
             // The result starts as a failure, so a change with no data, or a delete without a
-            // positive BusinessId, ends as a failure and nothing is published.
+            // positive BusinessId, ends as a failure.
             SyncResult result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
             //是否为删除操作
             if (request.IsDeleted && request.BusinessId > 0)
                 result = await DeleteAsync(new KeyNotificationsRequest { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-            else if (request.Data.HasVal())
+            else if (!request.IsDeleted && request.Data.HasVal())
             {
                 // A positive BusinessId overrides any Id carried in the payload, so the local key
                 // wins over the sender's key.
@@ -168,14 +168,13 @@ namespace RenneVik.PushMessage.Service
                     result = flag ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
                 }
             }
-            // Only a successful change with a non-blank ResultEventId is reported back; the method
-            // returns true only after that publish.
-            if (result != null && result.SyncStatus == SyncStatus.成功 && !string.IsNullOrWhiteSpace(request.ResultEventId))
+            // The result, success or failure, is published when the sender supplied a ResultEventId;
+            // the method returns whether the sync succeeded.
+            if (result != null && !string.IsNullOrWhiteSpace(request.ResultEventId))
             {
                 await MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
-                return true;
             }
-            return false;
+            return result?.SyncStatus == SyncStatus.成功;
 
         }
 

@@ -132,15 +132,15 @@ public class SmsReceiversService : BaseService, IDynamicApiController, ISmsRecei
 		// Starts as a failure so that a request with neither a delete flag nor data falls through
 		// to the final check unchanged.
 		var result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-		// Deletion needs a positive BusinessId; a delete flag without one falls to the data branch
-		// instead.
+		// Deletion needs a positive BusinessId; a delete flag without one changes nothing
+		// and fails.
 		if(request.IsDeleted && request.BusinessId > 0)
 		{
 			 // The local delete throws D1005 when the row is absent, so a repeated delete surfaces
 			 // as an exception rather than a failure result.
 			 result = await DeleteAsync(new KeySmsReceiversRequest{Id = request.BusinessId}, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 		}
-        else if(request.Data.HasVal())
+        else if(!request.IsDeleted && request.Data.HasVal())
         {
             if(request.BusinessId > 0)
             {
@@ -170,14 +170,13 @@ public class SmsReceiversService : BaseService, IDynamicApiController, ISmsRecei
             }
         }
         
-        // Only successful results are announced, and only when the caller supplied an event to
-        // reply on; a successful write without ResultEventId still returns false.
-        if(result is not null && result.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId)) 
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (result is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId,  result, cancellationToken);
-            return true;
         }
-        return false;
+        return result?.SyncStatus == SyncStatus.Success;
     }
     /// <summary>
     /// 删除短信接收者

@@ -123,18 +123,18 @@ public class SmsService : BaseService, IDynamicApiController, ISmsService
     [DisplayName("同步短信")]
     public virtual async Task<bool> SyncAsync(SyncRequest<SetSmsRequest> request, CancellationToken cancellationToken = default)
 	{
-		// Starts as a failure so that a request with neither a delete flag nor data is never
-		// announced.
+		// Starts as a failure so that a request with neither a delete flag nor data reports
+		// failure.
 		var result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-		// Deletion needs a positive BusinessId; without one, a delete flag falls to the data
-		// branch.
+		// Deletion needs a positive BusinessId; without one, a delete flag changes nothing
+		// and fails.
 		if(request.IsDeleted && request.BusinessId > 0)
 		{
 			 // DeleteAsync throws D1005 for an absent row, so deleting twice ends in an exception
 			 // rather than a failure result.
 			 result = await DeleteAsync(new KeySmsRequest{Id = request.BusinessId}, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 		}
-        else if(request.Data.HasVal())
+        else if(!request.IsDeleted && request.Data.HasVal())
         {
             if(request.BusinessId > 0)
             {
@@ -165,14 +165,13 @@ public class SmsService : BaseService, IDynamicApiController, ISmsService
             }
         }
         
-        // Success is published only if ResultEventId is non-blank; otherwise the method returns
-        // false even after a successful write.
-        if(result is not null && result.SyncStatus == SyncStatus.Success && !string.IsNullOrWhiteSpace(request.ResultEventId)) 
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (result is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId,  result, cancellationToken);
-            return true;
         }
-        return false;
+        return result?.SyncStatus == SyncStatus.Success;
     }
     /// <summary>
     /// 删除短信

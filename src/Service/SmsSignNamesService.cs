@@ -117,18 +117,17 @@ public class SmsSignNamesService : BaseService, ISmsSignNamesService
     [DisplayName("同步短信签名")]
     public virtual async Task<bool> SyncAsync(SyncRequest<SetSmsSignNamesRequest> request, CancellationToken cancellationToken = default)
     {
-        // Starts as Fail so that a request with no deletion and no data ends as Fail and publishes
-        // nothing.
+        // Starts as Fail so that a request with no deletion and no data ends as Fail.
         SyncResult result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        // Deletion needs a positive BusinessId; a deleted flag with BusinessId 0 falls through to
-        // the upsert branch below, or to Fail when there is no data.
+        // Deletion needs a positive BusinessId; a deleted flag with BusinessId 0 changes nothing
+        // and ends as Fail.
         if (request.IsDeleted && request.BusinessId > 0)
         {
             // DeleteAsync throws when the row does not exist, so the exception propagates out of
             // this method rather than turning into a Fail result.
             result = await DeleteAsync(new KeySmsSignNamesRequest { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         }
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             // A positive BusinessId overrides any id in the payload, so the upstream record's
             // local key decides which row is matched. For example, BusinessId 42 with Data.Id 7
@@ -154,16 +153,14 @@ public class SmsSignNamesService : BaseService, ISmsSignNamesService
             }
         }
 
-        // The event is published only on success and only when the caller gave a result event id;
-        // a Fail result is never published, and the return value tells whether publishing
-        // happened.
-        if (result != null && result.SyncStatus == SyncStatus.Success && !String.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (result != null && !String.IsNullOrWhiteSpace(request.ResultEventId))
         {
             //发布集成事件消息
             await CAP.MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
-            return true;
         }
-        return false;
+        return result?.SyncStatus == SyncStatus.Success;
     }
 
     /// <summary>

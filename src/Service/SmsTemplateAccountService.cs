@@ -116,18 +116,18 @@ public class SmsTemplateAccountService : BaseService, ISmsTemplateAccountService
     [DisplayName("同步短信模板账号对照")]
     public virtual async Task<bool> SyncAsync(SyncRequest<SetSmsTemplateAccountRequest> request, CancellationToken cancellationToken = default)
     {
-        // Defaults to Fail so that a request carrying neither a deletion nor data publishes
-        // nothing.
+        // Defaults to Fail so that a request carrying neither a deletion nor data ends as
+        // Fail.
         SyncResult result = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        // Deletion requires a positive BusinessId; with 0 the request is handled like an upsert,
-        // or ends as Fail without data.
+        // Deletion requires a positive BusinessId; with 0 the request changes nothing
+        // and ends as Fail.
         if (request.IsDeleted && request.BusinessId > 0)
         {
             // DeleteAsync throws EntityNotExist for a missing row, so the exception leaves this
             // method instead of producing a Fail result.
             result = await DeleteAsync(new KeySmsTemplateAccountRequest { Id = request.BusinessId }, cancellationToken) ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         }
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             // A positive BusinessId replaces the payload id, so the upstream record's stored local
             // key picks the row. For example, BusinessId 15 with Data.Id 3 updates row 15.
@@ -151,15 +151,14 @@ public class SmsTemplateAccountService : BaseService, ISmsTemplateAccountService
             }
         }
 
-        // Only a successful result with a non-blank result event id is published; true means the
-        // event was sent, not merely that the data was written.
-        if (result != null && result.SyncStatus == SyncStatus.Success && !String.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (result != null && !String.IsNullOrWhiteSpace(request.ResultEventId))
         {
             //发布集成事件消息
             await CAP.MessageCenter.PublishSyncResultAsync(request.ResultEventId, result, cancellationToken);
-            return true;
         }
-        return false;
+        return result?.SyncStatus == SyncStatus.Success;
     }
 
     /// <summary>

@@ -131,7 +131,7 @@ public class SmsTemplatesService : BaseService, IDynamicApiController, ISmsTempl
     {
         SyncResult syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
         // The delete path is taken only when a local id is known. A deleted request without a
-        // BusinessId falls through to the upsert path below.
+        // BusinessId changes nothing and fails.
         if (request.IsDeleted && request.BusinessId > 0)
         {
             // DeleteAsync throws when the row does not exist, so a delete for an unknown id raises
@@ -140,7 +140,7 @@ public class SmsTemplatesService : BaseService, IDynamicApiController, ISmsTempl
         }
         else
         {
-            if (request.Data.HasVal())
+            if (!request.IsDeleted && request.Data.HasVal())
             {
                 if (request.BusinessId > 0)
                     request.Data.Id = request.BusinessId;
@@ -161,17 +161,13 @@ public class SmsTemplatesService : BaseService, IDynamicApiController, ISmsTempl
                 }
             }
         }
-        // Only a successful sync with a result event id publishes and returns true. Failures, and
-        // successes without an event id, return false and publish nothing.
-        if (syncResult != null && syncResult.SyncStatus == SyncStatus.成功 && !string.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (syncResult != null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId, syncResult, cancellationToken);
-            return true;
         }
-        else
-        {
-            return false;
-        }
+        return syncResult?.SyncStatus == SyncStatus.成功;
     }
 
     /// <summary>

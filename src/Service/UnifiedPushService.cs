@@ -20,45 +20,45 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
     }
 
     /// <inheritdoc />
-    public Task<PushResult> BroadcastAsync(PushPlatform platform, UnifiedPushMessage message, CancellationToken cancellationToken = default)
+    public async Task<PushResult> BroadcastAsync(PushPlatform platform, UnifiedPushMessage message, CancellationToken cancellationToken = default)
     {
         try
         {
             var pushService = _provider.GetPushService(platform);
-            return pushService.SendBroadcastAsync(message, cancellationToken);
+            return await pushService.SendBroadcastAsync(message, cancellationToken);
         }
         catch (Exception ex)
         {
             _logger.LogError(ex, "广播消息失败，平台: {Platform}", platform);
-            return Task.FromResult(new PushResult
+            return new PushResult
             {
                 Success = false,
                 ErrorCode = "SYSTEM_ERROR",
                 ErrorMessage = $"广播系统错误: {ex.Message}",
                 Platform = platform
-            });
+            };
         }
     }
 
     /// <inheritdoc />
-    public Task<PushResult> SendAsync(PushPlatform platform, UnifiedPushMessage message, CancellationToken cancellationToken = default)
+    public async Task<PushResult> SendAsync(PushPlatform platform, UnifiedPushMessage message, CancellationToken cancellationToken = default)
     {
         try
         {
             _logger.LogInformation("开始推送消息，平台: {Platform}, 消息ID: {MessageId}", platform, message.MessageId);
             var pushService = _provider.GetPushService(platform);
-            return pushService.SendAsync(message, cancellationToken);
+            return await pushService.SendAsync(message, cancellationToken);
         }
         catch (Exception ex)
         {
             _logger.LogError(ex, "推送消息失败，平台: {Platform}, 消息ID: {MessageId}", platform, message.MessageId);
-            return Task.FromResult(new PushResult
+            return new PushResult
             {
                 Success = false,
                 ErrorCode = "SYSTEM_ERROR",
                 ErrorMessage = $"推送系统错误: {ex.Message}",
                 Platform = platform
-            });
+            };
         }
     }
 
@@ -100,25 +100,25 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
     }
 
     /// <inheritdoc />
-    public Task<PushResult> SendToTopicAsync(PushPlatform platform, string topic, UnifiedPushMessage message, CancellationToken cancellationToken = default)
+    public async Task<PushResult> SendToTopicAsync(PushPlatform platform, string topic, UnifiedPushMessage message, CancellationToken cancellationToken = default)
     {
         try
         {
             // Writes the topic onto the caller's message object, so the caller sees the change.
             message.Topic = topic;
             var pushService = _provider.GetPushService(platform);
-            return pushService.SendTopicAsync(message, cancellationToken);
+            return await pushService.SendTopicAsync(message, cancellationToken);
         }
         catch (Exception ex)
         {
             _logger.LogError(ex, "主题推送失败，平台: {Platform}, 主题: {Topic}", platform, topic);
-            return Task.FromResult(new PushResult
+            return new PushResult
             {
                 Success = false,
                 ErrorCode = "SYSTEM_ERROR",
                 ErrorMessage = $"主题推送系统错误: {ex.Message}",
                 Platform = platform
-            });
+            };
         }
     }
 
@@ -281,8 +281,8 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
         TimeSpan delay = TimeSpan.FromSeconds(1); // 初始延迟1秒
 
         // One first attempt plus up to maxRetries retries. With the default of 3 the waits are 1s,
-        // 2s and 4s, so up to 7s of delay per device. The exception filter lets the exception from
-        // the final attempt leave this method.
+        // 2s and 4s, so up to 7s of delay per device. A failed final attempt ends in a failed
+        // result for this device.
         while (retryCount <= maxRetries)
         {
             try
@@ -298,10 +298,12 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
 
                 return result;
             }
-            catch (Exception ex) when (retryCount < maxRetries)
+            catch (Exception ex)
             {
                 retryCount++;
                 _logger?.LogWarning(ex, "发送推送消息失败，第 {RetryCount} 次重试", retryCount);
+                if (retryCount > maxRetries)
+                    break;
 
                 // 指数退避重试
                 await Task.Delay(delay, cancellationToken);
@@ -311,7 +313,9 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
             }
         }
 
-        return CreateErrorResult(platform, "MAX_RETRIES_EXCEEDED", $"发送失败，已达到最大重试次数 {maxRetries}");
+        var failed = CreateErrorResult(platform, "MAX_RETRIES_EXCEEDED", $"发送失败，已达到最大重试次数 {maxRetries}");
+        failed.DeviceToken = message.DeviceToken;
+        return failed;
     }
 
     /// <summary>

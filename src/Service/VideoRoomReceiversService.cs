@@ -134,11 +134,11 @@ public class VideoRoomReceiversService : BaseService, IDynamicApiController, IVi
    public virtual async Task<bool> SyncAsync(SyncRequest<SetVideoRoomReceiversRequest> request, CancellationToken cancellationToken = default)
    {
       // The result starts as a failure, so a request that neither deletes nor carries data reports
-      // failure and publishes nothing.
+      // failure.
       SyncResult? syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 
       // Deletion needs a positive BusinessId. With IsDeleted set and BusinessId 0, the request
-      // falls through to the data branch below and may upsert instead.
+      // changes nothing and fails.
       if (request.IsDeleted && request.BusinessId > 0)
       {
           // DeleteAsync throws D2004 when the row is absent, so a repeated delete ends in an
@@ -146,7 +146,7 @@ public class VideoRoomReceiversService : BaseService, IDynamicApiController, IVi
           bool isDeleted = await DeleteAsync(new KeyVideoRoomReceiversRequest { Id = request.BusinessId }, cancellationToken);
           syncResult = isDeleted ? SyncResult.Success(request.TableName, request.Id, request.BusinessId): SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
       }
-      else if (request.Data.HasVal())
+      else if (!request.IsDeleted && request.Data.HasVal())
       {
           // A positive BusinessId takes precedence over any Id inside the payload, so the sync
           // targets the row the caller already knows.
@@ -180,15 +180,14 @@ public class VideoRoomReceiversService : BaseService, IDynamicApiController, IVi
           }
       }
 
-      // Nothing is published unless the write succeeded and the caller gave a non-blank event id.
-      // A successful write without an event id still returns false.
-      if (syncResult is { SyncStatus: SyncStatus.Success } && !string.IsNullOrWhiteSpace(request.ResultEventId))
+      // The result, success or failure, is published when the sender supplied a ResultEventId;
+      // the method returns whether the sync succeeded.
+      if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
       {
           await MessageCenter.PublishSyncResultAsync(request.ResultEventId, syncResult, cancellationToken);
-          return true;
       }
 
-      return false;
+      return syncResult?.SyncStatus == SyncStatus.Success;
    }
 
    /// <summary>

@@ -131,11 +131,11 @@ public class VideoRoomsService : BaseService, IDynamicApiController, IVideoRooms
    public virtual async Task<bool> SyncAsync(SyncRequest<SetVideoRoomsRequest> request, CancellationToken cancellationToken = default)
    {
       // The result starts as a failure, so a request with neither a delete nor data reports
-      // failure and publishes nothing.
+      // failure.
       SyncResult? syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
 
       // Deletion needs a positive BusinessId. With IsDeleted set and BusinessId 0, the request
-      // goes to the data branch and may upsert.
+      // changes nothing and fails.
       if (request.IsDeleted && request.BusinessId > 0)
       {
           // DeleteAsync throws D2004 for an absent row, so deleting twice raises an exception
@@ -143,7 +143,7 @@ public class VideoRoomsService : BaseService, IDynamicApiController, IVideoRooms
           bool isDeleted = await DeleteAsync(new KeyVideoRoomsRequest { Id = request.BusinessId }, cancellationToken);
           syncResult = isDeleted ? SyncResult.Success(request.TableName, request.Id, request.BusinessId): SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
       }
-      else if (request.Data.HasVal())
+      else if (!request.IsDeleted && request.Data.HasVal())
       {
           // A positive BusinessId overrides the payload Id, so the caller's known row is the
           // target.
@@ -175,15 +175,14 @@ public class VideoRoomsService : BaseService, IDynamicApiController, IVideoRooms
           }
       }
 
-      // The result is published only on success with a non-blank event id. Success without an
-      // event id still returns false.
-      if (syncResult is { SyncStatus: SyncStatus.Success } && !string.IsNullOrWhiteSpace(request.ResultEventId))
+      // The result, success or failure, is published when the sender supplied a ResultEventId;
+      // the method returns whether the sync succeeded.
+      if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
       {
           await MessageCenter.PublishSyncResultAsync(request.ResultEventId, syncResult, cancellationToken);
-          return true;
       }
 
-      return false;
+      return syncResult?.SyncStatus == SyncStatus.Success;
    }
 
    /// <summary>

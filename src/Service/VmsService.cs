@@ -129,13 +129,13 @@ public class VmsService : BaseService, IVmsService
     {
         // Starts as a failure so a request with neither a delete flag nor data reports failure.
         var syncResult = SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        // A delete request without a positive BusinessId falls through to the upsert branch.
+        // A delete request without a positive BusinessId changes nothing and fails.
         if (request.IsDeleted && request.BusinessId > 0)
             //删除
             syncResult = await DeleteAsync(new KeyVmsRequest { Id = request.BusinessId }, cancellationToken)
                 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId)
                 : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
-        else if (request.Data.HasVal())
+        else if (!request.IsDeleted && request.Data.HasVal())
         {
             // BusinessId, the local key known to the sender, wins over any Id inside the data.
             if (request.BusinessId > 0)
@@ -165,18 +165,14 @@ public class VmsService : BaseService, IVmsService
             }
         }
 
-        // Only successful results are published, and only when a reply event was named; failures
-        // return false without any reply.
-        if (syncResult is SyncResult
-            {
-                SyncStatus: SyncStatus.Success
-            } && !string.IsNullOrWhiteSpace(request.ResultEventId))
+        // The result, success or failure, is published when the sender supplied a ResultEventId;
+        // the method returns whether the sync succeeded.
+        if (syncResult is not null && !string.IsNullOrWhiteSpace(request.ResultEventId))
         {
             await MessageCenter.PublishSyncResultAsync(request.ResultEventId, syncResult, cancellationToken);
-            return true;
         }
 
-        return false;
+        return syncResult?.SyncStatus == SyncStatus.Success;
     }
 
     /// <summary>

@@ -4,11 +4,13 @@ using System.Text;
 using System.Text.Json;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.IdentityModel.JsonWebTokens;
 using Microsoft.IdentityModel.Tokens;
 using RenneVik.Caching;
 using RenneVik.Enums;
 using RenneVik.PushMessage.Abstraction;
+using RenneVik.PushMessage.Service;
 
 namespace RenneVik.PushMessage.Tests;
 
@@ -28,7 +30,7 @@ public class MessageServiceTests(ServiceFixture service)
     public async Task SendReachesEveryDeviceToken()
     {
         string first = Unique("tok"), second = Unique("tok");
-        var result = await service.PostAsync($"{Api}/Send", new { Platform = "android", Title = "T", Body = "B", DeviceTokens = new[] { first, second } });
+        var result = await SignedInPostAsync($"{Api}/Send", new { Platform = "android", Title = "T", Body = "B", DeviceTokens = new[] { first, second } });
 
         Assert.True(result.GetProperty("success").GetBoolean());
         Assert.Empty(result.GetProperty("failedDevices").EnumerateArray());
@@ -42,11 +44,23 @@ public class MessageServiceTests(ServiceFixture service)
     public async Task SendWithoutTokensFails(bool emptyList)
     {
         var tokens = emptyList ? Array.Empty<string>() : null;
-        var response = await service.CreateClient().PostAsJsonAsync($"{Api}/Send", new { Platform = "ios", Title = "T", DeviceTokens = tokens });
+        var response = await SignedInClient().PostAsJsonAsync($"{Api}/Send", new { Platform = "ios", Title = "T", DeviceTokens = tokens });
 
         var error = await ServiceFixture.ErrorAsync(response, HttpStatusCode.InternalServerError);
         Assert.Equal("ArgumentNullException", error.GetProperty("code").GetString());
         Assert.Contains("DeviceTokens", error.GetProperty("message").GetString());
+    }
+
+    [Theory]
+    [InlineData("Send")]
+    [InlineData("SendByUser")]
+    public async Task SendingNeedsASignedInCaller(string action)
+    {
+        var token = Unique("anon");
+        var response = await service.CreateClient().PostAsJsonAsync($"{Api}/{action}", new { Platform = "android", DeviceTokens = new[] { token }, AccountIds = new[] { 9001L }, Title = "T" });
+
+        Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
+        Assert.DoesNotContain(service.Logs, line => line.Contains(token));
     }
 
     // SendByUser
@@ -59,7 +73,7 @@ public class MessageServiceTests(ServiceFixture service)
         foreach (var (clientType, clientId) in new[] { ("Android", android), ("IOS", ios) })
             Assert.True((await service.PostAsync("/api/pushMsg/AccountClient/Set", new { PersonnelId = account, AppType = "app", ClientType = clientType, ClientId = clientId })).GetBoolean());
 
-        var result = await service.PostAsync($"{Api}/SendByUser", new
+        var result = await SignedInPostAsync($"{Api}/SendByUser", new
         {
             AccountIds = new[] { account },
             Title = "T",
@@ -78,7 +92,7 @@ public class MessageServiceTests(ServiceFixture service)
     [Fact]
     public async Task SendByUserWithoutClientsFailsPerAccount()
     {
-        var result = await service.PostAsync($"{Api}/SendByUser", new { AccountIds = new[] { 9101L, 9102L }, Title = "T" });
+        var result = await SignedInPostAsync($"{Api}/SendByUser", new { AccountIds = new[] { 9101L, 9102L }, Title = "T" });
 
         Assert.False(result.GetProperty("success").GetBoolean());
         var failures = result.GetProperty("failedDevices").EnumerateArray().ToList();
@@ -138,6 +152,54 @@ public class MessageServiceTests(ServiceFixture service)
         Assert.Contains($"{Pushed}android broadcast all: all | B | ", service.Logs);
         Assert.Contains($"{Pushed}ios topic {topic}: news | B | ", service.Logs);
     }
+
+    [Fact]
+    public async Task AVendorFailingAsynchronouslyAnswersSystemError()
+    {
+        var push = WithFailingVendor();
+
+        Assert.Equal("SYSTEM_ERROR", (await push.BroadcastAsync(PushPlatform.ios, new UnifiedPushMessage { Title = "all" })).ErrorCode);
+        Assert.Equal("SYSTEM_ERROR", (await push.SendToTopicAsync(PushPlatform.ios, "news", new UnifiedPushMessage { Title = "news" })).ErrorCode);
+        Assert.Equal("SYSTEM_ERROR", (await push.SendAsync(PushPlatform.ios, new UnifiedPushMessage { DeviceToken = "bad" })).ErrorCode);
+    }
+
+    [Fact]
+    public async Task ADeviceThatKeepsFailingIsListedInFailedDevices()
+    {
+        var push = WithFailingVendor();
+
+        var result = await push.SendBatchAsync(PushPlatform.ios, new UnifiedPushMessage { Title = "T", DeviceTokens = ["good", "bad"] });
+
+        var failed = Assert.Single(result.FailedDevices);
+        Assert.Equal(("bad", "MAX_RETRIES_EXCEEDED"), (failed.DeviceToken, failed.ErrorCode));
+    }
+
+    /// <summary>The unified push service with <see cref="FailingVendor"/> as the iOS vendor.</summary>
+    private static UnifiedPushService WithFailingVendor() => new(new Microsoft.Extensions.DependencyInjection.ServiceCollection()
+        .AddKeyedSingleton<IPushService>(PushPlatform.ios, new FailingVendor()).BuildServiceProvider(), NullLogger<UnifiedPushService>.Instance);
+
+    /// <summary>A vendor whose network fails inside its task: for the device "bad", broadcasts and topics.</summary>
+    private class FailingVendor : IPushService
+    {
+        public Task<PushResult> SendAsync(UnifiedPushMessage message, CancellationToken cancellationToken = default) =>
+            message.DeviceToken == "bad" ? Down() : Task.FromResult(new PushResult { Success = true, DeviceToken = message.DeviceToken });
+
+        public Task<PushResult> SendBroadcastAsync(UnifiedPushMessage message, CancellationToken cancellationToken = default) => Down();
+
+        public Task<PushResult> SendTopicAsync(UnifiedPushMessage message, CancellationToken cancellationToken = default) => Down();
+
+        private static Task<PushResult> Down() => Task.FromException<PushResult>(new HttpRequestException("network down"));
+    }
+
+    private HttpClient SignedInClient()
+    {
+        var client = service.CreateClient();
+        client.DefaultRequestHeaders.Authorization = new("Bearer", Token(userId: 1));
+        return client;
+    }
+
+    private async Task<JsonElement> SignedInPostAsync(string path, object body) =>
+        await ServiceFixture.ReadAsync(await SignedInClient().PostAsJsonAsync(path, body));
 
     private static string Unique(string prefix) => $"{prefix}-{Guid.NewGuid():N}";
 

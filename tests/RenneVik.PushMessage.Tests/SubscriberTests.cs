@@ -21,8 +21,9 @@ public class SubscriberTests(ServiceFixture service)
 
     /// <summary>
     /// record; the record a Sync stores; the record a Set stores. A Sync is answered on its
-    /// ResultEventId topic with the stored id, Delete removes a row, and a Sync with IsDeleted
-    /// removes the row of its BusinessId.
+    /// ResultEventId topic with the stored id, Delete removes a row, a Sync with IsDeleted and no
+    /// BusinessId stores nothing and is answered as failed, and a Sync with IsDeleted removes the
+    /// row of its BusinessId.
     /// </summary>
     [Theory]
     [InlineData("AccountClient", "{'PersonnelId':1,'AppType':'app','ClientType':'Android','ClientId':'c1','UnionId':'u1'}", "{'PersonnelId':2,'AppType':'app','ClientType':'IOS','ClientId':'c2'}")]
@@ -67,6 +68,16 @@ public class SubscriberTests(ServiceFixture service)
         await Publisher.PublishAsync(topic + "Delete", new JsonObject { ["Id"] = firstId });
         await UntilAsync($"the {record} row {firstId} deleted", () => Count(record) == 1);
         Assert.Equal(secondId, (long)ServiceFixture.Scalar($"SELECT \"Id\" FROM \"{record}\""));
+
+        var refusedTopic = $"{resultTopic}.refused";
+        await Publisher.PublishAsync(topic + "Sync", new JsonObject
+        {
+            ["TableName"] = record, ["Id"] = 43, ["IsDeleted"] = true, ["Data"] = Parse(first), ["ResultEventId"] = refusedTopic
+        });
+        content = await EventuallyAsync($"the SyncResult on {refusedTopic}",
+            () => ServiceFixture.Scalar("SELECT \"Content\" FROM cap.published WHERE \"Name\" = @p", refusedTopic) as string);
+        Assert.Equal(SyncStatus.Fail, JsonDocument.Parse(content).RootElement.GetProperty("Value").Deserialize<SyncResult>().SyncStatus);
+        Assert.Equal(1, Count(record));
 
         await Publisher.PublishAsync(topic + "Sync", new JsonObject
         {
