@@ -156,12 +156,12 @@ public class MessageService : BaseService, IMessageService
         {
             return true;
         }
-        //验证是否已经存在对应的客户端标识
-        isAny = await repository.IsAnyAsync(it => it.AppType == request.AppType && it.ClientType == request.ClientType && it.ClientId == request.ClientId, cancellationToken);
+        //验证是否已经存在对应的客户端标识，或该用户已绑定的客户端
+        isAny = await repository.IsAnyAsync(it => it.AppType == request.AppType && it.ClientType == request.ClientType && (it.ClientId == request.ClientId || it.PersonnelId == request.PersonnelId), cancellationToken);
         if (isAny)
         {
             //删除原来存在 避免推送重复
-            var isDelete = await repository.DeleteAsync(it => it.AppType == request.AppType && it.ClientType == request.ClientType && it.ClientId == request.ClientId, cancellationToken);
+            var isDelete = await repository.DeleteAsync(it => it.AppType == request.AppType && it.ClientType == request.ClientType && (it.ClientId == request.ClientId || it.PersonnelId == request.PersonnelId), cancellationToken);
             if (!isDelete)
             {
                 return false;

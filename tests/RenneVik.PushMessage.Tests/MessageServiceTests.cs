@@ -105,7 +105,7 @@ public class MessageServiceTests(ServiceFixture service)
     // BindClient
 
     [Fact]
-    public async Task BindClientStoresTheUsersClientAndMovesItToANewUser()
+    public async Task BindClientStoresTheUsersClientMovesItToANewUserAndReplacesTheUsersOldClient()
     {
         var clientId = Unique("bind");
         var request = new HttpRequestMessage(HttpMethod.Get, $"{Api}/BindClient?clientId={clientId}");
@@ -117,6 +117,11 @@ public class MessageServiceTests(ServiceFixture service)
 
         Assert.True((await service.PostAsync($"{Api}/BindClient", new { ClientId = clientId, PersonnelId = 202, AppType = "shop", ClientType = "Android" })).GetBoolean());
         Assert.Equal("202 shop Android", Bindings(clientId));
+
+        var newClientId = Unique("bind");
+        Assert.True((await service.PostAsync($"{Api}/BindClient", new { ClientId = newClientId, PersonnelId = 202, AppType = "shop", ClientType = "Android" })).GetBoolean());
+        Assert.Equal("202 shop Android", Bindings(newClientId));
+        Assert.Null(Bindings(clientId));
     }
 
     // GetTypeLink
@@ -203,9 +208,9 @@ public class MessageServiceTests(ServiceFixture service)
 
     private static string Unique(string prefix) => $"{prefix}-{Guid.NewGuid():N}";
 
-    /// <summary>"PersonnelId AppType ClientType" of every row holding the client id.</summary>
-    private static string Bindings(string clientId) => (string)ServiceFixture.Scalar(
-        "SELECT string_agg(concat_ws(' ', \"PersonnelId\", \"AppType\", \"ClientType\"), ',') FROM \"AccountClient\" WHERE \"ClientId\" = @p", clientId);
+    /// <summary>"PersonnelId AppType ClientType" of every row holding the client id; null when none.</summary>
+    private static string Bindings(string clientId) => ServiceFixture.Scalar(
+        "SELECT string_agg(concat_ws(' ', \"PersonnelId\", \"AppType\", \"ClientType\"), ',') FROM \"AccountClient\" WHERE \"ClientId\" = @p", clientId) as string;
 
     /// <summary>A bearer token signed with the service's key, carrying the UserId claim.</summary>
     private string Token(long userId)
