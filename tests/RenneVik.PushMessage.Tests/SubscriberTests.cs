@@ -53,9 +53,7 @@ public class SubscriberTests(ServiceFixture service)
         {
             ["TableName"] = record, ["Id"] = 41, ["Data"] = Parse(first), ["ResultEventId"] = resultTopic
         });
-        var content = await EventuallyAsync($"the SyncResult on {resultTopic}",
-            () => ServiceFixture.Scalar("SELECT \"Content\" FROM cap.published WHERE \"Name\" = @p", resultTopic) as string);
-        var result = JsonDocument.Parse(content).RootElement.GetProperty("Value").Deserialize<SyncResult>();
+        var result = await PublishedSyncResultAsync(resultTopic);
         var firstId = Assert.IsType<long>(ServiceFixture.Scalar($"SELECT \"Id\" FROM \"{record}\""));
         Assert.Equal((record, 41L, firstId, SyncStatus.Success), (result.TableName, result.Id, result.BusinessId, result.SyncStatus));
         AssertStored(record, firstId, first);
@@ -74,9 +72,7 @@ public class SubscriberTests(ServiceFixture service)
         {
             ["TableName"] = record, ["Id"] = 43, ["IsDeleted"] = true, ["Data"] = Parse(first), ["ResultEventId"] = refusedTopic
         });
-        content = await EventuallyAsync($"the SyncResult on {refusedTopic}",
-            () => ServiceFixture.Scalar("SELECT \"Content\" FROM cap.published WHERE \"Name\" = @p", refusedTopic) as string);
-        Assert.Equal(SyncStatus.Fail, JsonDocument.Parse(content).RootElement.GetProperty("Value").Deserialize<SyncResult>().SyncStatus);
+        Assert.Equal(SyncStatus.Fail, (await PublishedSyncResultAsync(refusedTopic)).SyncStatus);
         Assert.Equal(1, Count(record));
 
         await Publisher.PublishAsync(topic + "Sync", new JsonObject
@@ -112,6 +108,14 @@ public class SubscriberTests(ServiceFixture service)
         var row = JsonNode.Parse((string)ServiceFixture.Scalar($"SELECT row_to_json(t)::text FROM \"{record}\" t WHERE \"Id\" = @p", id));
         foreach (var (name, value) in Parse(json).AsObject())
             Assert.True(JsonNode.DeepEquals(value, row[name]), $"{record}.{name}: {row[name]?.ToJsonString()}");
+    }
+
+    /// <summary>The SyncResult that the service published on this topic.</summary>
+    private static async Task<SyncResult> PublishedSyncResultAsync(string topic)
+    {
+        var content = await EventuallyAsync($"the SyncResult on {topic}",
+            () => ServiceFixture.Scalar("SELECT \"Content\" FROM cap.published WHERE \"Name\" = @p", topic) as string);
+        return JsonDocument.Parse(content).RootElement.GetProperty("Value").Deserialize<SyncResult>();
     }
 
     private static Task UntilAsync(string what, Func<bool> done) => EventuallyAsync(what, () => done() ? "" : null);
