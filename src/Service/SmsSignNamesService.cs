@@ -145,11 +145,11 @@ public class SmsSignNamesService : BaseService, ISmsSignNamesService
             }
             else
             {
-                (bool, long) addres = await AddAsync(request.Data, cancellationToken);
+                (bool, long) addResult = await AddAsync(request.Data, cancellationToken);
                 // BusinessId takes the new key only when the insert succeeded; on failure it keeps
                 // its incoming value, which then goes into the Fail result.
-                if (addres.Item1) request.BusinessId = addres.Item2;
-                result = addres.Item1 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+                if (addResult.Item1) request.BusinessId = addResult.Item2;
+                result = addResult.Item1 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
             }
         }
 

@@ -143,11 +143,11 @@ public class SmsTemplateAccountService : BaseService, ISmsTemplateAccountService
             }
             else
             {
-                (bool, long) addres = await AddAsync(request.Data, cancellationToken);
+                (bool, long) addResult = await AddAsync(request.Data, cancellationToken);
                 // The new key is copied into BusinessId only after a successful insert; a failed
                 // insert leaves the incoming value in the Fail result.
-                if (addres.Item1) request.BusinessId = addres.Item2;
-                result = addres.Item1 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
+                if (addResult.Item1) request.BusinessId = addResult.Item2;
+                result = addResult.Item1 ? SyncResult.Success(request.TableName, request.Id, request.BusinessId) : SyncResult.Fail(request.TableName, request.Id, request.BusinessId);
             }
         }
 

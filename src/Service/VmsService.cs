@@ -104,16 +104,16 @@ public class VmsService : BaseService, IVmsService
         if (request == null) throw Oops.Oh(ErrorCode.D1000);
 
         // An Id of zero or less skips the lookup and always inserts.
-        var ubo = false;
+        var result = false;
         // A positive Id that does not exist is inserted as a new row rather than rejected.
-        if (request.Id > 0) ubo = await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
-        if (ubo)
-            ubo = await UpdateAsync(request, cancellationToken);
+        if (request.Id > 0) result = await _repository.IsAnyAsync(x => x.Id == request.Id, cancellationToken);
+        if (result)
+            result = await UpdateAsync(request, cancellationToken);
         else
-            ubo = (await AddAsync(request, cancellationToken)).Item1;
+            result = (await AddAsync(request, cancellationToken)).Item1;
 
         // True only when the update touched a row or the insert produced a positive Id.
-        return ubo;
+        return result;
     }
 
     /// <summary>
