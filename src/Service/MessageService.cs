@@ -121,8 +121,8 @@ public class MessageService : BaseService, IMessageService
         {
             ClientId = clientId,
             PersonnelId = User.UserId,
-            AppType = (string)clientInfo.AppType,
-            ClientType = (string)clientInfo.ClientType
+            AppType = clientInfo.AppType,
+            ClientType = clientInfo.ClientType
         };
 
         return BindClientAsync(request, cancellationToken);
