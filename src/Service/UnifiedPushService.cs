@@ -6,7 +6,7 @@ using RenneVik.Enums;
 namespace RenneVik.PushMessage.Service;
 
 /// <summary>
-/// 统一推送服务实现（优化版）
+/// 统一推送服务实现
 /// </summary>
 public class UnifiedPushService : IUnifiedPushService, ITransient
 {
@@ -76,7 +76,7 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
         if (message.DeviceTokens == null || message.DeviceTokens.Count == 0)
             return CreateErrorResult(platform, "NO_DEVICES", "没有目标设备");
 
-        // 使用优化后的并行处理
+        // 使用并行处理
         var results = await ProcessBatchWithParallelAsync(pushService, message, platform, cancellationToken);
 
         // Picks the first successful result, or else the first failed one, as the summary object.
@@ -150,7 +150,7 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
             await Parallel.ForEachAsync(validDevices, parallelOptions, async (deviceToken, ct) =>
             {
                 // 每个设备创建独立的消息实例，避免竞态条件
-                var singleMessage = CreateSingleMessageOptimized(message, deviceToken);
+                var singleMessage = CreateSingleMessage(message, deviceToken);
 
                 // 使用重试机制发送消息
                 var result = await SendWithRetryAsync(service, singleMessage, platform, ct);
@@ -189,7 +189,7 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
                 break;
 
             // 创建单设备消息副本
-            var singleMessage = CreateSingleMessageOptimized(message, deviceToken);
+            var singleMessage = CreateSingleMessage(message, deviceToken);
 
             var result = await service.SendAsync(singleMessage, cancellationToken);
             // A null result from the service becomes an explicit failure, so every non-blank token
@@ -221,7 +221,7 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
             // the next batch.
             var batchResults = await Task.WhenAll(batch.Select(async deviceToken =>
             {
-                var singleMessage = CreateSingleMessageOptimized(message, deviceToken);
+                var singleMessage = CreateSingleMessage(message, deviceToken);
                 return await service.SendAsync(singleMessage, cancellationToken) ?? CreateErrorResult(platform, "SEND_FAILED", "发送失败");
             }));
 
@@ -232,9 +232,9 @@ public class UnifiedPushService : IUnifiedPushService, ITransient
     }
 
     /// <summary>
-    /// 优化版创建单设备消息副本
+    /// 创建单设备消息副本
     /// </summary>
-    private UnifiedPushMessage CreateSingleMessageOptimized(UnifiedPushMessage source, string deviceToken)
+    private UnifiedPushMessage CreateSingleMessage(UnifiedPushMessage source, string deviceToken)
     {
         // 使用克隆方法（如果实现了ICloneable）
         if (source is System.ICloneable cloneable)
